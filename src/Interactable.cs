@@ -1,0 +1,7 @@
+/// <summary>
+/// Something the player can look at and also act on.
+/// </summary>
+public abstract class Interactable : Targetable
+{
+    public abstract void OnInteract();
+}
