@@ -44,7 +44,7 @@ public class UI : MonoBehaviour
       // "05".
       UpdateHealth(100); //Başlangıç için darbe.
       UpdateStamina(100);
-      // This only sets the flag and does not start Level01Timer.
+      // Sets the flag and starts the opening lines.
       Level01();
 
       activeSceneName = SceneManager.GetActiveScene().name;
@@ -52,6 +52,9 @@ public class UI : MonoBehaviour
 
    private void Update()
    {
+      Level02();
+      Level03();
+
       // Only in the InGame scene does the finish door load the next level.
       if (activeSceneName == "InGame")
       {
@@ -77,6 +80,7 @@ public class UI : MonoBehaviour
    void Level01()
    {
       level01Played = true;
+      StartCoroutine(Level01Timer());
    }
 
    IEnumerator Level01Timer()
