@@ -12,7 +12,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Program
 {
-    public const string Help = "commands: press KEY | hold KEY SECONDS | wait SECONDS | look OBJECT | click OBJECT METHOD [ARG] | select OBJECT INDEX | show NAME";
+    public const string Help = "commands: press KEY | hold KEY[+KEY] SECONDS | wait SECONDS | look OBJECT | click OBJECT METHOD [ARG] | select OBJECT INDEX | show NAME";
 
     public static void Main(string[] args)
     {
@@ -46,7 +46,7 @@ public static class Program
                     EngineHost.Frame();
                     break;
                 case "hold":
-                    Frames(Seconds(words[2]), Key(words[1]));
+                    Frames(Seconds(words[2]), words[1].Split('+').Select(Key).ToArray());
                     break;
                 case "wait":
                     Frames(Seconds(words[1]));
@@ -69,9 +69,9 @@ public static class Program
                     break;
             }
         }
-        catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException || e is FormatException)
+        catch (Exception e)
         {
-            Console.WriteLine(e.Message + ". " + Help);
+            Console.WriteLine((e.InnerException ?? e).Message + ". " + Help);
         }
     }
 

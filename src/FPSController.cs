@@ -95,7 +95,8 @@ public class FPSController : MonoBehaviour
         }
         else
         {
-            moveDirection = Vector3.zero;
+            // The vertical speed is kept, so a jump from standing still rises and falls.
+            moveDirection = new Vector3(0f, moveDirection.y, 0f);
         }
         
         // Gravity is taken off every frame, but moveDirection is rebuilt whenever input is
