@@ -17,8 +17,10 @@ public class InteractionTests
     [Fact]
     public void TakingTheKeyUnlocksItsDoor()
     {
-        Play.Start("InGame");
-        Assert.Contains("InGameUI/TxtMesaj: E tuşuna basarak anahtarı alabilirsiniz.", Play.Run("look PickUpKey"));
+        Assert.Contains("InGameUI/TxtMesaj hidden", Play.Start("InGame"));
+        string focus = Play.Run("look PickUpKey");
+        Assert.Contains("InGameUI/TxtMesaj shown", focus);
+        Assert.Contains("InGameUI/TxtMesaj: E tuşuna basarak anahtarı alabilirsiniz.", focus);
         Assert.Contains("InGameUI/TxtMesaj hidden", Play.Run("look TestInteractable"));
 
         PickUpKey key = Play.Get<PickUpKey>("PickUpKey");
@@ -141,6 +143,7 @@ public class InteractionTests
     [Fact]
     public void SaveGameWritesPositionAndHealthToDisk()
     {
+        System.IO.File.Delete(PlayerPrefs.FilePath);
         Play.Start("InGame");
         Play.Run("hold W 1");
         Controller.OnTakeDamage(25);

@@ -59,7 +59,8 @@ public class MenuTests
         Play.Run("select qualityDropdown 6");
         Assert.Equal(2, QualitySettings.GetQualityLevel());
 
-        Play.Run("select resolutionDropdown 1", "select resolutionDropdown 3");
+        Play.Run("select resolutionDropdown 1");
+        Assert.EndsWith("resolutionDropdown/Caption: Yerel" + System.Environment.NewLine, Play.Run("select resolutionDropdown 3"));
         Assert.Equal((1600, 900), (Screen.width, Screen.height));
 
         Play.Run("click MainMenuUI SetScreenMode 1", "click MainMenuUI SetScreenMode 3");
