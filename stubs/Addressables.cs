@@ -20,7 +20,6 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
     public class AsyncOperationHandle<TObject>
     {
         public AsyncOperationStatus Status { get; internal set; }
-        public TObject Result { get; internal set; }
         public event Action<AsyncOperationHandle<TObject>> Completed { add => value(this); remove { } }
     }
 }
@@ -53,8 +52,7 @@ namespace UnityEngine.AddressableAssets
                 string json = catalogPath.StartsWith("http://") || catalogPath.StartsWith("https://")
                     ? new HttpClient().GetStringAsync(catalogPath).GetAwaiter().GetResult()
                     : File.ReadAllText(catalogPath);
-                handle.Result = JsonSerializer.Deserialize<Catalogue>(json);
-                catalogues.Add(handle.Result);
+                catalogues.Add(JsonSerializer.Deserialize<Catalogue>(json));
                 handle.Status = AsyncOperationStatus.Succeeded;
             }
             catch (Exception e) when (e is IOException || e is HttpRequestException || e is JsonException || e is UnauthorizedAccessException)
@@ -73,9 +71,7 @@ namespace UnityEngine.AddressableAssets
                 Debug.LogError("InvalidKeyException: no loaded catalogue holds the address " + key);
                 return handle;
             }
-            string sceneName = Path.GetFileNameWithoutExtension(key.ToString());
-            SceneManager.LoadScene(sceneName);
-            handle.Result = new Scene { name = sceneName };
+            SceneManager.LoadScene(Path.GetFileNameWithoutExtension(key.ToString()));
             handle.Status = AsyncOperationStatus.Succeeded;
             return handle;
         }

@@ -10,9 +10,8 @@ namespace UnityEngine
     public abstract class Collider : Component
     {
         public bool isTrigger { get; set; }
-        public Vector3 center { get; set; }
         internal abstract float Radius { get; }
-        internal Vector3 WorldCenter => transform.position + transform.rotation * center;
+        internal Vector3 WorldCenter => transform.position;
     }
 
     public class SphereCollider : Collider
@@ -34,7 +33,7 @@ namespace UnityEngine
         {
             Vector3 start = transform.position;
             Vector3 end = start + motion;
-            float lowest = height / 2f - center.y;
+            float lowest = height / 2f;
             isGrounded = end.y <= lowest;
             if (isGrounded) end.y = lowest;
             transform.position = end;
@@ -45,9 +44,7 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public Vector3 point { get; internal set; }
         public float distance { get; internal set; }
-        public Transform transform => collider.transform;
     }
 
     public static class Physics
@@ -69,7 +66,7 @@ namespace UnityEngine
                 if (toCenter.sqrMagnitude <= radius * radius || squaredMiss > radius * radius) continue;
                 float distance = along - Mathf.Max(0f, (float)System.Math.Sqrt(radius * radius - squaredMiss));
                 if (distance < 0f || distance > maxDistance || (hitInfo.collider != null && distance >= hitInfo.distance)) continue;
-                hitInfo = new RaycastHit { collider = collider, distance = distance, point = origin + unit * distance };
+                hitInfo = new RaycastHit { collider = collider, distance = distance };
             }
             return hitInfo.collider != null;
         }

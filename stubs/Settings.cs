@@ -76,9 +76,6 @@ namespace UnityEngine
 
         public static void SetFloat(string key, float value) => values[key] = value.ToString("R", CultureInfo.InvariantCulture);
 
-        public static float GetFloat(string key, float defaultValue = 0f) =>
-            values.TryGetValue(key, out string text) && float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out float value) ? value : defaultValue;
-
         public static void Save()
         {
             Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
