@@ -93,16 +93,17 @@ public static class Program
 
     /// <summary>
     /// Turns the main camera to face the object in one frame, as moving the mouse would: FPSController
-    /// takes Mouse Y as the pitch of the player's body and Mouse X as the yaw of the camera on it. It
-    /// cannot look up.
+    /// takes Mouse Y as the pitch of the player's body and Mouse X as the yaw of the camera on it.
     /// </summary>
     private static void Look(GameObject target)
     {
         Transform camera = Camera.main.transform, body = camera.parent;
         Vector3 toTarget = target.transform.position - body.position, eye = camera.localPosition;
         float reach = (float)Math.Sqrt(toTarget.y * toTarget.y + toTarget.z * toTarget.z);
-        // Beside the player at eye level or below, no pitch centres it: it then looks level.
-        float pitch = reach <= eye.y ? 0f : Mathf.Clamp((Mathf.Atan2(toTarget.z, toTarget.y) - (float)Math.Acos(eye.y / reach)) * Mathf.Rad2Deg, 0f, 90f);
+        // Two pitches put the target in the camera's sweep; the one within 90 degrees is taken. Beside
+        // the player at eye level or below, no pitch centres it: it then looks level.
+        float centre = Mathf.Atan2(toTarget.z, toTarget.y) * Mathf.Rad2Deg, turn = reach <= eye.y ? 0f : (float)Math.Acos(eye.y / reach) * Mathf.Rad2Deg;
+        float pitch = reach <= eye.y ? 0f : Mathf.Clamp(Mathf.Abs(centre - turn) <= 90f ? centre - turn : centre + turn, -90f, 90f);
         Vector3 seen = Quaternion.Euler(-pitch, 0f, 0f) * toTarget - eye;
         float yaw = Mathf.Atan2(seen.x, seen.z) * Mathf.Rad2Deg;
         EngineHost.Frame(null, Mathf.DeltaAngle(camera.localEulerAngles.y, yaw), Mathf.DeltaAngle(body.localEulerAngles.x, pitch));

@@ -77,7 +77,9 @@ public class Enemy : MonoBehaviour
             isMoving = true;
             Animator.SetBool("isMove", true);
 
-            Agent.SetDestination(player.position);
+            // Unseen and not close, the enemy walks its patrol instead of pathing to the player.
+            Agent.SetDestination(transform.position);
+            PatrolSystem();
 
             if (Vector3.Distance(transform.position, player.position) < 2)
             {
@@ -98,8 +100,6 @@ public class Enemy : MonoBehaviour
             isAttack = false;
             Animator.SetBool("isAttack", false);
         }
-
-        PatrolSystem();
     }
 
     private void VisionSystem()

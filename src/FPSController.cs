@@ -89,9 +89,9 @@ public class FPSController : MonoBehaviour
             // This is the time of the last key, so movementCurve needs at least one key or this
             // index fails.
             float animationTime = movementCurve.keys[movementCurve.length - 1].time;
-            // Crouching uses runSpeed times crouchStepMultiplier, so with defaults it moves at 6 *
-            // 1.5 = 9 before the curve, faster than running.
-            moveDirection = (moveVector.normalized * (isCrouching ? runSpeed * crouchStepMultiplier : Input.GetKey(KeyCode.LeftShift) ? runSpeed : walkSpeed) * movementCurve.Evaluate(Time.time % animationTime)) / animationTime;
+            // Crouching uses walkSpeed divided by crouchStepMultiplier, so with defaults it moves at
+            // 3 / 1.5 = 2 before the curve. The vertical speed is kept.
+            moveDirection = (moveVector.normalized * (isCrouching ? walkSpeed / crouchStepMultiplier : Input.GetKey(KeyCode.LeftShift) ? runSpeed : walkSpeed) * movementCurve.Evaluate(Time.time % animationTime)) / animationTime + Vector3.up * moveDirection.y;
         }
         else
         {
@@ -99,8 +99,12 @@ public class FPSController : MonoBehaviour
             moveDirection = new Vector3(0f, moveDirection.y, 0f);
         }
         
-        // Gravity is taken off every frame, but moveDirection is rebuilt whenever input is
-        // nonzero, so the jump height set in HandleJump is overwritten while keys are held.
+        // Gravity is taken off every frame, so the jump speed set in HandleJump slows and a fall
+        // speeds up; on the ground the fall speed starts again from zero.
+        if (controller.isGrounded && moveDirection.y < 0f)
+        {
+            moveDirection.y = 0f;
+        }
         moveDirection.y -= gravity * Time.deltaTime;
         controller.Move(moveDirection * Time.deltaTime);
     }
@@ -110,9 +114,9 @@ public class FPSController : MonoBehaviour
         float mouseX = Input.GetAxis("Mouse X");
         float mouseY = Input.GetAxis("Mouse Y");
         
-        // Pitch is read back from localEulerAngles, which returns 0 to 360, so the clamp only ever
-        // limits the upward end at 90.
-        float xRotation = transform.localEulerAngles.x + mouseY;
+        // Pitch is read back from localEulerAngles, which returns 0 to 360, so it is taken as -180
+        // to 180 before the clamp.
+        float xRotation = Mathf.DeltaAngle(0f, transform.localEulerAngles.x) + mouseY;
         // Limit the rotation angle to prevent the camera from flipping
         xRotation = Mathf.Clamp(xRotation, -90f, 90f);
         

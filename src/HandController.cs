@@ -101,8 +101,8 @@ public class HandController : MonoBehaviour
             BatteryLife -= Time.deltaTime;
         }
 
-        // When charge runs out, a spare battery is swapped in if one is left; with none left, the
-        // light is forced off and locked.
+        // When charge runs out, a spare battery is swapped in if one is left and the light can be
+        // switched on again; with none left, the light is forced off and locked.
         if (BatteryLife <= 0)
         {
                 if (BatteryCount <= 0)
@@ -120,6 +120,7 @@ public class HandController : MonoBehaviour
                 {
                     BatteryLife = BatteryMaxLife;
                     BatteryCount--;
+                    FlashLightCanOpen = true;
                     // Returning here skips the icon and intensity update for this one frame.
                     return;
                 }

@@ -22,9 +22,9 @@ public class MeleeController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // GetKey is true on every held frame, so holding the button hits each enemy in range every
-        // frame and starts a new reset coroutine each time.
-        if (Input.GetKey(KeyCode.Mouse0))
+        // GetKey is true on every held frame, so holding the button strikes again once the last
+        // strike's reset coroutine has cleared isAttack.
+        if (Input.GetKey(KeyCode.Mouse0) && !isAttack)
         {
             attack();
         }

@@ -15,7 +15,7 @@ public class PauseMenu : MonoBehaviour
     [SerializeField] private GameObject pauseMenuScreen;
     [SerializeField] private Controller controller;
 
-    private bool isPaused;
+    private bool isPaused = true;
 
     [Header("Settings Menu")]
     [SerializeField] private GameObject GamePlaySettings;
@@ -33,7 +33,7 @@ public class PauseMenu : MonoBehaviour
 
     void Start()
     {
-        // All pause screens start hidden and isPaused starts false.
+        // All pause screens start hidden and isPaused starts true, so the first press pauses.
         pauseScreen.active = false;
         pauseSettingScreen.active = false;
         pauseMenuScreen.active = false;
@@ -140,6 +140,8 @@ public class PauseMenu : MonoBehaviour
     }
     public void MainMenu()
     {
+        // Time runs again in the scenes that follow.
+        Time.timeScale = 1;
         SceneManager.LoadScene("MainMenu");
 
     }

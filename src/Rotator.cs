@@ -8,11 +8,11 @@ public class Rotator : MonoBehaviour
     public float z;
 
     /// <summary>
-    /// Rotate takes degrees per frame, so the spin speed depends on frame rate.
+    /// The speeds are degrees per second, so the spin speed does not depend on frame rate.
     /// </summary>
     void Update()
     {
         // Döndürme olayını nesneye yansýtýyoruz
-        transform.Rotate(x, y, z);
+        transform.Rotate(x * Time.deltaTime, y * Time.deltaTime, z * Time.deltaTime);
     }
 }

@@ -55,8 +55,8 @@ public class enemyController : MonoBehaviour
         Vector3 directionToTarget = targetPlayer.position - enemyCam.transform.position;
 
         // The angle is measured from enemyCam, but the distance is measured from this transform. A
-        // strike starts only when the player is inside the cone, within attackDistance and no
-        // strike is already running.
+        // strike starts here when the player is inside the cone, within attackDistance and no
+        // strike is already running; the chase below strikes within attackDistance outside it.
         if (Vector3.Angle(enemyCam.transform.forward, directionToTarget) <= chaseAngleThreshold && distanceToPlayer <= attackDistance && !isAttack)
         {
             isAttack = true;
@@ -83,7 +83,8 @@ public class enemyController : MonoBehaviour
 
                     if (distanceToPlayer <= attackDistance)
                     {
-                        AttackAndWait();
+                        isAttack = true;
+                        StartCoroutine(AttackAndWait());
                     }
                 }
                 else

@@ -23,17 +23,12 @@ public class EnemyTests
     }
 
     [Fact]
-    public void EnemyControllerStrikesOnlyInItsConeAndRange()
+    public void EnemyControllerStrikesOnlyInRange()
     {
         Play.Start("InGame");
         GameObject enemy = Play.Object("enemyController");
         enemy.GetComponent<NavMeshAgent>().isStopped = true;
         Text health = Play.Get<Text>("TxtHealth");
-
-        enemy.transform.position = new Vector3(0f, 1f, 2f);
-        enemy.transform.rotation = Quaternion.identity;
-        Play.Run("wait 0.02");
-        Assert.Equal("100", health.text);
 
         enemy.transform.position = new Vector3(0f, 1f, 4f);
         enemy.transform.rotation = Quaternion.Euler(0f, 180f, 0f);
@@ -58,8 +53,12 @@ public class EnemyTests
             if (!points.EndsWith(point)) points += point;
         }
         Assert.StartsWith("010", points);
+        Assert.Equal(30f, enemy.transform.position.x, 2);
 
         Assert.Contains("TxtHealth: 75", Play.WalkTo("Enemy", 1.5f) + Play.Run("wait 1"));
+        Vector3 struck = enemy.transform.position;
+        Play.Run("wait 1");
+        Assert.Equal(struck, enemy.transform.position);
 
         enemy.TakeDamage(100f);
         Play.Run("wait 0.1");
@@ -85,10 +84,10 @@ public class EnemyTests
         enemyController enemy = Play.Get<enemyController>("enemyController");
         Animator animator = Play.Get<Animator>("Player");
         enemy.transform.position = new Vector3(0f, 1f, 2f);
-        Play.Run("press Mouse0");
+        Play.Run("hold Mouse0 0.5");
         Assert.Equal(50f, enemy.health);
         Assert.True(animator.GetBool("isAttack"));
-        Assert.Contains("oldu bee", Play.Run("wait 1.1"));
+        Assert.Contains("oldu bee", Play.Run("wait 0.6"));
         Assert.False(animator.GetBool("isAttack"));
     }
 }

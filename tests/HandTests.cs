@@ -47,6 +47,9 @@ public class HandTests
         Assert.DoesNotContain("FlashLightOpenSfx", Play.Run("press Q"));
         Assert.False(Play.Field<bool>(hand, "LightOn"));
         Assert.Equal(0f, Play.Field<float>(hand, "BatteryLife"));
+
+        Play.Run("look Battery", "press E", "wait 0.1");
+        Assert.Contains("FlashLightOpenSfx", Play.Run("press Q"));
     }
 
     [Fact]

@@ -143,7 +143,7 @@ public class InteractionTests
     [Fact]
     public void SaveGameWritesPositionAndHealthToDisk()
     {
-        System.IO.File.Delete(PlayerPrefs.FilePath);
+        if (System.IO.File.Exists(PlayerPrefs.FilePath)) System.IO.File.Delete(PlayerPrefs.FilePath);
         Play.Start("InGame");
         Play.Run("hold W 1");
         Controller.OnTakeDamage(25);

@@ -21,26 +21,29 @@ public class PlayerTests
         CharacterController body = Play.Get<CharacterController>("Player");
         Play.Run("press C", "wait 0.5");
         Assert.Equal((1f, 0.5f), (body.height, player.position.y));
+        Play.Run("hold W 1");
+        Assert.InRange(player.position.z, 10.8f, 11.2f);
         Play.Run("press C", "wait 0.5");
         Assert.Equal((2f, 1f), (body.height, player.position.y));
 
         Play.Run("press Space");
         Assert.True(player.position.y > 1.1f);
+        Play.Run("wait 1", "hold W+Space 0.25");
+        Assert.True(player.position.y > 1.5f);
         Play.Run("wait 1");
         Assert.True(body.isGrounded);
 
         Play.Run("look Enemy");
-        Assert.InRange(camera.eulerAngles.y, 80f, 100f);
+        Assert.InRange(Vector3.Angle(camera.forward, Play.Object("Enemy").transform.position - camera.position), 0f, 1f);
+        Play.Object("Rotator").transform.position = player.position + new Vector3(0f, 4f, 2f);
+        Play.Run("look Rotator");
+        Assert.InRange(player.eulerAngles.x, 270f, 359f);
     }
 
     [Fact]
-    public void PauseKeyPausesOnItsSecondPressThenResumes()
+    public void PauseKeyPausesThenResumesAndTheMainMenuRunsAgain()
     {
         Play.Start("InGame");
-        Play.Run("press Escape");
-        Assert.Equal(1f, Time.timeScale);
-        Assert.False(Play.Object("pauseScreen").activeSelf);
-
         Play.Run("press Escape");
         Assert.Equal((0f, true, CursorLockMode.None), (Time.timeScale, Cursor.visible, Cursor.lockState));
         Assert.True(Play.Object("pauseScreen").activeSelf);
@@ -50,6 +53,9 @@ public class PlayerTests
         Assert.Equal((1f, CursorLockMode.Locked), (Time.timeScale, Cursor.lockState));
         Assert.False(Play.Object("pauseScreen").activeSelf);
         Assert.True(Play.Object("InGameUI").activeSelf);
+
+        Play.Run("press Escape", "click PauseMenu MainMenu");
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]
