@@ -102,8 +102,12 @@ public static class Program
         float reach = (float)Math.Sqrt(toTarget.y * toTarget.y + toTarget.z * toTarget.z);
         // Two pitches put the target in the camera's sweep; the one within 90 degrees is taken. Beside
         // the player at eye level or below, no pitch centres it: it then looks level.
-        float centre = Mathf.Atan2(toTarget.z, toTarget.y) * Mathf.Rad2Deg, turn = reach <= eye.y ? 0f : (float)Math.Acos(eye.y / reach) * Mathf.Rad2Deg;
-        float pitch = reach <= eye.y ? 0f : Mathf.Clamp(Mathf.Abs(centre - turn) <= 90f ? centre - turn : centre + turn, -90f, 90f);
+        float pitch = 0f;
+        if (reach > eye.y)
+        {
+            float centre = Mathf.Atan2(toTarget.z, toTarget.y) * Mathf.Rad2Deg, turn = (float)Math.Acos(eye.y / reach) * Mathf.Rad2Deg;
+            pitch = Mathf.Clamp(Mathf.Abs(centre - turn) <= 90f ? centre - turn : centre + turn, -90f, 90f);
+        }
         Vector3 seen = Quaternion.Euler(-pitch, 0f, 0f) * toTarget - eye;
         float yaw = Mathf.Atan2(seen.x, seen.z) * Mathf.Rad2Deg;
         EngineHost.Frame(null, Mathf.DeltaAngle(camera.localEulerAngles.y, yaw), Mathf.DeltaAngle(body.localEulerAngles.x, pitch));
