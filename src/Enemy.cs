@@ -19,7 +19,7 @@ public class Enemy : MonoBehaviour
     private LayerMask obstacleMask;
 
     private float Angle;
-    private bool isItOpen;
+    private bool isViewBlocked;
 
     [Header("Patrol System")]
     public Transform[] patrolPoints;
@@ -56,7 +56,7 @@ public class Enemy : MonoBehaviour
 
         // && binds tighter than ||, so this chases when the player is within 60 degrees and no
         // obstacle is in the way, or when closer than 5 units whatever the angle or cover.
-        if (Angle < 60f && isItOpen == false || Vector3.Distance(transform.position, player.position) < 5)
+        if (Angle < 60f && isViewBlocked == false || Vector3.Distance(transform.position, player.position) < 5)
         {
             Agent.SetDestination(player.position);
 
@@ -113,10 +113,10 @@ public class Enemy : MonoBehaviour
         // total.
         Angle = Vector3.Angle(this.transform.forward, targetDirection);
 
-        // Linecast returns true when something on obstacleMask lies between the two points, so
-        // isItOpen being true means the view is blocked. Both ends are raised one unit so the ray
-        // does not start at floor level.
-        isItOpen = Physics.Linecast(transform.position + Vector3.up, player.position + Vector3.up, obstacleMask);
+        // Linecast returns true when something on obstacleMask lies between the two points and
+        // blocks the view. Both ends are raised one unit so the ray does not start at floor
+        // level.
+        isViewBlocked = Physics.Linecast(transform.position + Vector3.up, player.position + Vector3.up, obstacleMask);
     }
 
     private void PatrolSystem()

@@ -38,7 +38,7 @@ public class FPSController : MonoBehaviour
     
     private CharacterController controller; // Reference to the CharacterController component
     private Vector3 moveDirection; // Direction the player is moving
-    private float yRotation; // Current Y rotation of the player
+    private float turnVelocity; // Turning speed kept by SmoothDampAngle between frames
     
     private float stepCycle; // Current step cycle
     private float nextStep; // Time until the next footstep sound
@@ -80,9 +80,9 @@ public class FPSController : MonoBehaviour
         if (movementInput != Vector3.zero)
         {
             float targetAngle = Mathf.Atan2(movementInput.x, movementInput.z) * Mathf.Rad2Deg + mainCamera.transform.eulerAngles.y;
-            // SmoothDampAngle keeps yRotation as its velocity between frames, so the turn toward
-            // the target heading eases in over about 0.1 seconds.
-            float angle = Mathf.SmoothDampAngle(transform.eulerAngles.y, targetAngle, ref yRotation, 0.1f);
+            // SmoothDampAngle keeps turnVelocity between frames, so the turn toward the target
+            // heading eases in over about 0.1 seconds.
+            float angle = Mathf.SmoothDampAngle(transform.eulerAngles.y, targetAngle, ref turnVelocity, 0.1f);
             transform.rotation = Quaternion.Euler(0f, angle, 0f);
             
             Vector3 moveVector = Quaternion.Euler(0f, targetAngle, 0f) * Vector3.forward;

@@ -71,10 +71,10 @@ public class EnemyTests
         Play.Start("InGame");
         Enemy enemy = Play.Get<Enemy>("Enemy");
         Play.Run("wait 0.02");
-        Assert.True(Play.Field<bool>(enemy, "isItOpen"));
+        Assert.True(Play.Field<bool>(enemy, "isViewBlocked"));
         Play.Object("Obstacle").transform.position = new Vector3(15f, 1f, 20f);
         Play.Run("wait 0.02");
-        Assert.False(Play.Field<bool>(enemy, "isItOpen"));
+        Assert.False(Play.Field<bool>(enemy, "isViewBlocked"));
     }
 
     [Fact]
