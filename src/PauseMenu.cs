@@ -15,7 +15,7 @@ public class PauseMenu : MonoBehaviour
     [SerializeField] private GameObject pauseMenuScreen;
     [SerializeField] private Controller controller;
 
-    private bool isPaused = true;
+    private bool isRunning = true;
 
     [Header("Settings Menu")]
     [SerializeField] private GameObject GamePlaySettings;
@@ -33,7 +33,7 @@ public class PauseMenu : MonoBehaviour
 
     void Start()
     {
-        // All pause screens start hidden and isPaused starts true, so the first press pauses.
+        // All pause screens start hidden and the game starts running, so the first press pauses.
         pauseScreen.active = false;
         pauseSettingScreen.active = false;
         pauseMenuScreen.active = false;
@@ -41,22 +41,22 @@ public class PauseMenu : MonoBehaviour
 
     void Update()
     {
-        // Each press acts on the current flag and then flips it. With the flag true the next press
-        // pauses: time stops and the cursor is freed. With it false the press resumes.
+        // Each press acts on the current flag and then flips it. While the game runs the press
+        // pauses: time stops and the cursor is freed. While paused the press resumes.
         if (Input.GetKeyDown(controller.pauseKey))
         {
-            if (isPaused)
+            if (isRunning)
             {
                 Time.timeScale = 0;
-                // GameisPaused reads isPaused before the flag flips below.
+                // GameisPaused reads isRunning before the flag flips below.
                 GameisPaused();
 
                 Cursor.lockState = CursorLockMode.None;
                 Cursor.visible = true;
 
-                isPaused = false;
+                isRunning = false;
             }
-            else if (!isPaused)
+            else if (!isRunning)
             {
                 Time.timeScale = 1;
                 GameisPaused();
@@ -64,19 +64,19 @@ public class PauseMenu : MonoBehaviour
                 Cursor.lockState = CursorLockMode.Locked;
                 Cursor.visible = false;
 
-                isPaused = true;
+                isRunning = true;
             }
         }
 
     }
 
     /// <summary>
-    /// A true flag shows the pause screen and hides the HUD. A false flag does the reverse. Callers
-    /// change the flag only after calling.
+    /// Called while still running, it shows the pause screen and hides the HUD; called while
+    /// paused, it does the reverse. Callers flip the flag only after calling.
     /// </summary>
     public void GameisPaused()
     {
-        if (isPaused)
+        if (isRunning)
         {
             pauseScreen.active = true;
             pauseMenuScreen.active = true;
@@ -84,7 +84,7 @@ public class PauseMenu : MonoBehaviour
             InGameUI.active = false;
         }
 
-        else if (!isPaused)
+        else if (!isRunning)
         {
             pauseScreen.active = false;
             pauseMenuScreen.active = false;
@@ -94,8 +94,8 @@ public class PauseMenu : MonoBehaviour
 
     }
     /// <summary>
-    /// Called while the flag is false, so the pause screens hide and the HUD shows. The flag is
-    /// then set so the next key press pauses again.
+    /// Called while paused, so the pause screens hide and the HUD shows. The game then runs
+    /// again, so the next key press pauses.
     /// </summary>
     public void Resume()
     {
@@ -103,7 +103,7 @@ public class PauseMenu : MonoBehaviour
         GameisPaused();
 
         Cursor.lockState = CursorLockMode.Locked;
-        isPaused = true;
+        isRunning = true;
 
     }
     public void SaveGame()
