@@ -38,9 +38,6 @@ public class MainMenuUI : MonoBehaviour
         CreditsScreen.SetActive(false);
         MainMenuScreen.SetActive(true);
 
-        int currentQualityLevel = QualitySettings.GetQualityLevel();
-        int currentVsyncState = QualitySettings.vSyncCount;
-
         // The cursor is unlocked and shown here because the pause menu locks and hides it during
         // play.
         Cursor.lockState = CursorLockMode.None;
@@ -194,9 +191,7 @@ public class MainMenuUI : MonoBehaviour
 
     public void SetResolution(int width, int height)
     {
-        Resolution[] resolutions = Screen.resolutions;
-
-        foreach (Resolution res in resolutions)
+        foreach (Resolution res in Screen.resolutions)
         {
             if (res.width == width && res.height == height)
             {

@@ -10,7 +10,6 @@ public class RandomMaterialSelector : MonoBehaviour
     {
         // The integer Range excludes its maximum, so the index is 0..Count-1. An empty list makes
         // indexing throw.
-        var random = UnityEngine.Random.Range(0, materials.Count);
-        GetComponent<ParticleSystemRenderer>().material = materials[random];
+        GetComponent<ParticleSystemRenderer>().material = materials[UnityEngine.Random.Range(0, materials.Count)];
     }
 }

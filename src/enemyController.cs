@@ -116,8 +116,7 @@ public class enemyController : MonoBehaviour
     {
         // The integer overload excludes its maximum, so the index is 0 to Length - 1. The same
         // waypoint can be picked twice in a row.
-        int randomIndex = Random.Range(0, waypoints.Length);
-        currentWaypoint = randomIndex;
+        currentWaypoint = Random.Range(0, waypoints.Length);
         Agent.SetDestination(waypoints[currentWaypoint].position);
     }
 
