@@ -123,19 +123,19 @@ public class Enemy : MonoBehaviour
     {
         if (!isWaiting)
         {
-            // hedefe doðru hareket et
+            // hedefe doğru hareket et
             transform.position = Vector3.MoveTowards(transform.position, patrolPoints[currentPoint].position, moveSpeed * Time.deltaTime);
 
-            // hedefe doðru dön
+            // hedefe doğru dön
             Quaternion targetRotation = Quaternion.LookRotation(patrolPoints[currentPoint].position - transform.position, Vector3.up);
             // RotateTowards turns at most turnSpeed degrees per second, so a low value makes the
             // enemy arc slowly toward the next point.
             transform.rotation = Quaternion.RotateTowards(transform.rotation, targetRotation, turnSpeed * Time.deltaTime);
 
-            // hedefe ulaþýldý
+            // hedefe ulaşıldı
             if (Vector3.Distance(transform.position, patrolPoints[currentPoint].position) < 0.1f)
             {
-                // bir sonraki hedef için bekleme süresi baþlat
+                // bir sonraki hedef için bekleme süresi başlat
                 isWaiting = true;
                 // Resetting the counter here makes every stop wait the full waitTime.
                 waitCounter = 0f;
@@ -144,7 +144,7 @@ public class Enemy : MonoBehaviour
         }
         else
         {
-            // talimatlarý saymayý baþlat
+            // talimatları saymayı başlat
             waitCounter += Time.deltaTime;
             if (waitCounter >= waitTime)
             {

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Rotator : MonoBehaviour
 {
-    // Döndürme hýzlarýný enspektörden ayarlayabilmek için
+    // Döndürme hızlarını enspektörden ayarlayabilmek için
     public float x;
     public float y;
     public float z;
@@ -12,7 +12,7 @@ public class Rotator : MonoBehaviour
     /// </summary>
     void Update()
     {
-        // Döndürme olayını nesneye yansýtýyoruz
+        // Döndürme olayını nesneye yansıtıyoruz
         transform.Rotate(x * Time.deltaTime, y * Time.deltaTime, z * Time.deltaTime);
     }
 }

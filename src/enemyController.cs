@@ -102,7 +102,7 @@ public class enemyController : MonoBehaviour
 
     private IEnumerator AttackAndWait()
     {
-        Controller.OnTakeDamage(25); // vuru iþlemini burada baþlatýyorum yani vuru iþlemi baþlýyor oradan alýndý
+        Controller.OnTakeDamage(25); // vuru işlemini burada başlatıyorum yani vuru işlemi başlıyor oradan alındı
 
         yield return new WaitForSeconds(5);
 
@@ -150,7 +150,7 @@ public class enemyController : MonoBehaviour
     {
         Gizmos.color = Color.red;
 
-        // Görüþ aralýðýnýn görseli
+        // Görüş aralığının görseli
         Vector3 fovStart = enemyCam.transform.position;
         // These are unit-length rays turned by plus and minus the threshold around Y. Each range
         // below joins them to a point straight ahead at that distance.
@@ -169,14 +169,14 @@ public class enemyController : MonoBehaviour
 
         Gizmos.color = Color.yellow;
 
-        //Takibi býraklýþacak mesafe gizmosu
+        //Takibi bıraklışacak mesafe gizmosu
         Vector3 chaseStopStart = fovStart + enemyCam.transform.forward * stopChaseDistance;
         Gizmos.DrawLine(chaseStopStart, fovEnd);
         Gizmos.DrawLine(chaseStopStart, fovEnd2);
 
         Gizmos.color = Color.blue;
 
-        //burada saldýrma için gereken minimum mesafeyi çiziyor
+        //burada saldırma için gereken minimum mesafeyi çiziyor
         Vector3 attackStart = fovStart + enemyCam.transform.forward * attackDistance;
         Gizmos.DrawLine(attackStart, fovEnd);
         Gizmos.DrawLine(attackStart, fovEnd2);
